@@ -1,0 +1,42 @@
+using System.Collections;
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class EyeCloseAnimSplash : MonoBehaviour {
+
+		//Animation Script
+		public static bool StopAnim;
+		
+		//For Eyes	
+		private Image eyeCloseImg;
+
+		public string eyesLocation;
+		public float delay;
+
+		// Use this for initialization
+		private void Start () {
+				eyeCloseImg = GetComponent<Image>();
+				InvokeRepeating("eyeCloseAnimation", 0.5f,delay);
+		}
+	
+		//Eye close Animation
+		public void eyeCloseAnimation(){
+			StartCoroutine("EyesAnim");
+		}
+		private IEnumerator EyesAnim(){
+			int i = 1; 
+				while(i <4){
+					eyeCloseImg.sprite = Resources.Load<Sprite> (eyesLocation+i);
+					eyeCloseImg.enabled = true;
+					yield return new WaitForSeconds(0.08f);	
+					i++;	
+				}
+				eyeCloseImg.enabled = false;
+		}
+
+		// Update is called once per frame
+		private void Update () {
+				
+		}
+}
