@@ -1,3 +1,6 @@
+using System;
+using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -13,5 +16,20 @@ public class StartTests : Scene
         Assert.True(MyUtils.GetBool(Constants.KEY_SOUND));
         Assert.True(MyUtils.GetBool(Constants.SFX_KEY_SOUND));
         Assert.Equal("SplashScreen", Host.SceneAsked);
+    }
+
+    [Fact]
+    public void J35_TheStartGoesFromPreSplashToStorySceneForLevelOne()
+    {
+        StringWriter output = new StringWriter();
+        TextWriter console = Console.Out;
+        Console.SetOut(output);
+        try { Assembly.Load("Example").EntryPoint.Invoke(null, new object[] { new string[0] }); }
+        finally { Console.SetOut(console); }
+        string text = output.ToString();
+        Assert.Contains("Pre-splash asks for: SplashScreen", text);
+        Assert.Contains("CHAR_NO: 1", text);
+        Assert.Contains("Ads shown: 1", text);
+        Assert.Contains("Scene asked for: StoryScene", text);
     }
 }

@@ -138,6 +138,7 @@ namespace UnityEngine
             get { return parentTransform; }
             set
             {
+                if (value == parentTransform) return;
                 Vector3 world = position;
                 siblings.Remove(this);
                 parentTransform = value;
