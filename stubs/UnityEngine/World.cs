@@ -200,10 +200,7 @@ namespace UnityEngine
         static void Send(GameObject target, string name, object arg)
         {
             foreach (MonoBehaviour b in target.components.OfType<MonoBehaviour>().ToList())
-            {
-                MethodInfo m = Find(b.GetType(), name).FirstOrDefault(x => x.GetParameters().Length == 1);
-                if (m != null && !b.destroyed) Invoke(m, b, new[] { arg });
-            }
+                if (!b.destroyed) Call(b, name, arg);
         }
 
         static void DestroyMarked()
