@@ -4,15 +4,6 @@ using Xunit;
 
 public class Character2Tests : Scene
 {
-    static void Drop(GameObject tool, float x, float y)
-    {
-        tool.SendMessage("BeginDrag", null);
-        Host.Pointer(x, y);
-        tool.SendMessage("Drag", null);
-        Host.Run(0.02f);
-        tool.SendMessage("EndDrag", null);
-    }
-
     static ToolLockCount Unlocked(GameObject tool)
     {
         var lk = Managers(tool, Obj("next"));

@@ -32,15 +32,6 @@ public class Character4Tests : Scene
         return t;
     }
 
-    static void Drop(GameObject tool, float x, float y, string end = "EndDrag")
-    {
-        tool.SendMessage("BeginDrag", null);
-        Host.Pointer(x, y);
-        tool.SendMessage("Drag", null);
-        Host.Run(0.02f);
-        tool.SendMessage(end, null);
-    }
-
     [Fact]
     public void J26_BrushZoomsCharacterBrushesAndGoesBack()
     {

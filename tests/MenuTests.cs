@@ -143,15 +143,6 @@ public class MenuTests : Scene
     static DressUpTouchTools Tool(string name, GameObject panel, string tag) =>
         Box(Obj(name, panel, tag), 50, true).AddComponent<DressUpTouchTools>();
 
-    static void Drop(DressUpTouchTools tool, float x, float y)
-    {
-        tool.BeginDrag();
-        Host.Pointer(x, y);
-        tool.Drag();
-        Host.Run(0.02f);
-        tool.EndDrag();
-    }
-
     static void DressUp(GameObject panel, GameObject dress, GameObject cap)
     {
         DressUpScript d = new GameObject("DressUp").AddComponent<DressUpScript>();
@@ -177,16 +168,16 @@ public class MenuTests : Scene
         cap.AddComponent<CapCollisionScript>().imagePath = "Cap/";
         DressUp(dressPanel, dress, cap);
         Host.Run(1.5f);
-        Drop(tray, 150, 200);
+        Drop(tray.gameObject, 150, 200);
         Host.Run(0.3f);
         Assert.Equal(Vector3.zero, tray.transform.localPosition);
         Assert.Equal("TrayDressTag", tray.tag);
-        Drop(tray, 0, 0);
+        Drop(tray.gameObject, 0, 0);
         Assert.Equal("Dress/3", Img(dress).sprite.name);
         Host.Run(3);
         Assert.Equal(600, dressPanel.transform.localPosition.x);
         Assert.Equal(300, capPanel.transform.localPosition.x);
-        Drop(capTool, 0, 100);
+        Drop(capTool.gameObject, 0, 100);
         Assert.Equal("Cap/2", Img(cap).sprite.name);
         Host.Run(2.6f);
         Assert.True(MyUtils.GetBool(Constants.LEVEL_1_UNLOCK));

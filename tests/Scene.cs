@@ -56,6 +56,16 @@ public abstract class Scene
         return lockCount;
     }
 
+    // A drop: BeginDrag, the pointer over (x, y), Drag, a frame for the trigger, then the end handler.
+    protected static void Drop(GameObject tool, float x, float y, string end = "EndDrag")
+    {
+        tool.SendMessage("BeginDrag", null);
+        Host.Pointer(x, y);
+        tool.SendMessage("Drag", null);
+        Host.Run(0.02f);
+        tool.SendMessage(end, null);
+    }
+
     protected static Image Img(GameObject go) => go.GetComponent<Image>();
     protected static SoundController Sound => Object.FindObjectOfType<SoundController>();
 }
