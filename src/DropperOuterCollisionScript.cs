@@ -27,7 +27,7 @@ public class DropperOuterCollisionScript : MonoBehaviour {
 
 
 	void OnTriggerEnter2D (Collider2D collider){
-		if (gameObject.tag == "DropperCollideTag" && collider.tag == "TrayDropperTag" && iTween.Count (collider.transform.parent.gameObject)<=0) {
+		if (gameObject.tag == "DropperCollideTag" && collider.tag == "TrayDropperTag" && iTween.Count (collider.gameObject)<=0) {
 			gameObject.GetComponent<BoxCollider2D> ().enabled = false;
 			collider.GetComponent<BoxCollider2D> ().enabled = false;
 			collider.transform.parent.tag = "Untagged";

@@ -71,6 +71,7 @@ public class XrayBoneCollisionScript : MonoBehaviour
 
         if (count >= 8)
         {
+            count = 0;
             GetComponent<BoxCollider2D>().enabled = false;
             XrayScreenGO.GetComponent<TweenPosition>().PlayReverse();
             _SoundController.PopInSound();

@@ -114,8 +114,8 @@ public class Character4Tests : Scene
         Assert.Equal(2, lc.globalLockNo);
     }
 
-    [Fact]
-    public void J29_XrayScreenInEightBonesPlacedByNumberScreenOut()
+    [Theory, InlineData(1.1f), InlineData(0.5f)]
+    public void J29_XrayScreenInEightBonesPlacedByNumberScreenOut(float apart)
     {
         var lc = Managers();
         GameObject outer = Spot("xrayOuter", "XrayCollideTag", 0, 300, 1), screen = Obj("xrayScreen", null, "Untagged", 0, -1000), bg = Obj("transBg");
@@ -134,8 +134,8 @@ public class Character4Tests : Scene
         Host.Run(1.6f);
         At(V(0, 0), screen);
         Assert.True(Img(bg).enabled);
-        foreach (var g in bones.Reverse()) { Drop(g, 0, 0); Host.Run(1.1f); }
-        Host.Run(1f);
+        foreach (var g in bones.Reverse()) { Drop(g, 0, 0); Host.Run(apart); }
+        Host.Run(2f);
         for (int i = 0; i < 8; i++) { Assert.Equal(xb.transform, bones[i].transform.parent); At(xb.positions[i], bones[i]); }
         At(V(0, -1000), screen);
         Assert.False(Img(bg).enabled);

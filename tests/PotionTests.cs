@@ -134,6 +134,9 @@ public class PotionTests : Scene
 		Host.Run(4);
 		tray.tag = "TrayDropperTag";
 		DropperTouchTools.isMovingDropperAllow = true;
+		Drop(tray, -300, -100); // let go off the nose: the way back crosses the left dirt
+		Host.Run(0.5f);
+		Assert.True(mv.transform.parent == tray.transform && Img(cap).enabled && tray.tag == "TrayDropperTag");
 		for (int j = 0; j < 2; j++)
 		{
 			dt.BeginDrag();
