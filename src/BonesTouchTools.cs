@@ -13,6 +13,7 @@ public class BonesTouchTools : MonoBehaviour
     {
         _toolLockCount = GameManager.GetComponent<ToolLockCount>();
         trayImage = gameObject.GetComponent<Image>();
+        movingImage = gameObject.GetComponent<Image>();
     }
 
     void Update()

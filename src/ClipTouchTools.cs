@@ -44,6 +44,7 @@ public class ClipTouchTools : MonoBehaviour {
         _ClipCollisionScript = FindObjectOfType<ClipCollisionScript>();
         _VideoLockManager = FindObjectOfType<VideoLockManager>();
         movingImage = gameObject.GetComponent<Image>();
+        trayImage = gameObject.GetComponent<Image>();
         hint1 = hint1GO.GetComponent<Image>();
         hint2 = hint2GO.GetComponent<Image>();
         if (MyUtils.GetBool(Constants.CLIP_2_UNLOCK + Constants.CHAR_NO))

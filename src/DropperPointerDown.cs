@@ -25,6 +25,7 @@ public class DropperPointerDown : MonoBehaviour {
 		dropperImage = gameObject.GetComponent<Image> ();
 		trayDropperImage = trayDropper.GetComponent<Image> ();
 		capDropperImage = capDropper.GetComponent<Image> ();
+		pointerCount = 0;
 	}
 
 	// Update is called once per frame

@@ -31,6 +31,7 @@ public class EarBudCollisionScript : MonoBehaviour
 
         dirtImage = GetComponent<Image>();
         dirtColor = dirtImage.color;
+        budDirtCount = 0;
     }
 
     // Update is called once per frame
@@ -47,7 +48,7 @@ public class EarBudCollisionScript : MonoBehaviour
             if (dirtColor.a > 0.1)
             {
 
-                if (_SoundController.tissue.isPlaying)
+                if (!_SoundController.tissue.isPlaying)
                 {
                     _SoundController.TissueSound();
                 }

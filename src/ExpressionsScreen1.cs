@@ -20,11 +20,11 @@ public class ExpressionsScreen1 : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		if(Input.GetKeyDown(KeyCode.S)){
-			StartCoroutine ("SmileExpression", 1);
+			SmileExpression (1);
 		}
 
 		if(Input.GetKeyDown(KeyCode.A)){
-			StartCoroutine ("SadExpression", 1);
+			SadExpression (1);
 		}
 		if(Input.GetKeyDown(KeyCode.D)){
 			StartCoroutine ("SadExpressionStart1", 1);

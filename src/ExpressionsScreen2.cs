@@ -26,12 +26,12 @@ public class ExpressionsScreen2 : MonoBehaviour
     {
         if (Input.GetKeyDown(KeyCode.S))
         {
-            StartCoroutine("SmileExpression", 1);
+            SmileExpression(1);
         }
 
         if (Input.GetKeyDown(KeyCode.A))
         {
-            StartCoroutine("SadExpression", 1);
+            SadExpression(1);
         }
 
         if (Input.GetKeyDown(KeyCode.D))

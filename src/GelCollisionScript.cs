@@ -35,6 +35,7 @@ public class GelCollisionScript : MonoBehaviour
         _GelImageDisable = FindObjectOfType<GelImageDisable>();
 
         _SoundController = FindObjectOfType<SoundController>();
+        gelCount = 0;
 
     }
 

@@ -19,6 +19,7 @@ public class HairMachineCollisionScript : MonoBehaviour
         _ParticlesManager = FindObjectOfType<ParticlesManager>();
         _SoundController = FindObjectOfType<SoundController>();
         _ToolLockCount = FindObjectOfType<ToolLockCount>();
+        count = 0;
     }
 
     void Update()

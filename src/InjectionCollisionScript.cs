@@ -11,6 +11,7 @@ public class InjectionCollisionScript : MonoBehaviour
     void Start()
     {
         _InjectionPointerDown = FindObjectOfType<InjectionPointerDown>();
+        count = 0;
     }
 
     void Update()

@@ -24,6 +24,7 @@ public class LaserCollisionScript : MonoBehaviour {
         _ToolLockCount = FindObjectOfType<ToolLockCount>();
         laserDirtImage = gameObject.GetComponent<Image>();
 		laserDirtColor = laserDirtImage.color;
+		laserCount = 0;
 	}
 
 	void Update () {

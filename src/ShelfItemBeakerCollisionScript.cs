@@ -27,6 +27,7 @@ public class ShelfItemBeakerCollisionScript : MonoBehaviour
         _RandomNumberGen = FindObjectOfType<RandomNumberGen>();
         _HandlingTags = FindObjectOfType<HandlingTags>();
         FadeOutJarItems(8, 0f);
+        itemCount = 0;
     }
 
     void Update()

@@ -23,6 +23,7 @@ public class ShowerCollisionScript : MonoBehaviour
         _ParticlesManager = FindObjectOfType<ParticlesManager>();
         showerDirtImage = gameObject.GetComponent<Image>();
         showerDirtColor = showerDirtImage.color;
+        showerCount = 0;
     }
 
     void Update()
@@ -36,7 +37,10 @@ public class ShowerCollisionScript : MonoBehaviour
         {
             InvokeRepeating("FadeIn", 0.1f, 0.4f);
 
-            _SoundController.ShowerSound();
+            if (!_SoundController.shower.isPlaying)
+            {
+                _SoundController.ShowerSound();
+            }
 
         }
 

@@ -18,6 +18,7 @@ public class SmellTouchTools : MonoBehaviour {
 		void Start () {
 				_toolLockCount = GameManager.GetComponent<ToolLockCount>();
 				trayImage = this.gameObject.GetComponent<Image> ();
+				movingImage = this.gameObject.GetComponent<Image> ();
 				_FinalScript = FindObjectOfType<FinalScript> ();
 				returnPosition1 = new Vector3 (returnPosX1,23f,0);
 				returnPosition2 = new Vector3 (returnPosX2,23f,0);

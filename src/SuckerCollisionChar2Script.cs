@@ -21,6 +21,7 @@ public class SuckerCollisionChar2Script : MonoBehaviour
 
         _SoundController = FindObjectOfType<SoundController>();
         _Fade = FindObjectOfType<Fade>();
+        count = 0;
 
     }
 

@@ -30,6 +30,8 @@ public class TissueDirtCollisionScript : MonoBehaviour
 		dirtImage = GetComponent<Image> ();
 
 		dirtColor = dirtImage.color;
+
+		tissueDirtCount = 0;
 	}
 
 	// Update is called once per frame

@@ -18,6 +18,7 @@ public class TouchTools3 : MonoBehaviour {
 	void Start () {
 		_toolLockCount = GameManager.GetComponent<ToolLockCount>();
 		trayImage = this.gameObject.GetComponent<Image>();
+		movingImage = this.gameObject.GetComponent<Image>();
 		_FinalScript = FindObjectOfType<FinalScript>();
 	}
 	

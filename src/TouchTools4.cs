@@ -13,6 +13,7 @@ public class TouchTools4 : MonoBehaviour {
 	// Use this for initialization
 	void Start () {
 		movingImage = gameObject.GetComponent<Image> ();
+		trayImage = gameObject.GetComponent<Image> ();
 	}
 	
 	// Update is called once per frame

@@ -21,6 +21,7 @@ public class TweezerBugCollisionScript : MonoBehaviour {
         _ParticlesManager = FindObjectOfType<ParticlesManager>();
         _ToolLockCount = FindObjectOfType<ToolLockCount>();
         _SoundController = FindObjectOfType<SoundController>();
+        count = 0;
     }
 
 	void Update () {

@@ -22,6 +22,7 @@ public class TweezerCollisionScript : MonoBehaviour
         _ParticlesManager = FindObjectOfType<ParticlesManager>();
         _SoundController = FindObjectOfType<SoundController>();
         _ToolLockCount = FindObjectOfType<ToolLockCount>();
+        count = 0;
     }
 
     void Update()

@@ -22,6 +22,7 @@ public class SmellObjCollisionScript : MonoBehaviour {
 				_ExpressionsScreen1 = FindObjectOfType<ExpressionsScreen1> ();
 				_ToolLockCount = FindObjectOfType<ToolLockCount> ();
 				_Fade = FindObjectOfType<Fade> ();
+				smellCount = 0;
 		}
 	
 		void Update () {

@@ -45,6 +45,7 @@ public class Character2Tests : Scene
     [Fact]
     public void J19_TweezerFourPiecesNextTool()
     {
+        Left<TweezerCollisionScript>("count", 3);
         GameObject tray = TweezerTray(out var lk), nose = Obj("nose");
         var pieces = new GameObject[4];
         for (int i = 0; i < 4; i++)
@@ -76,6 +77,7 @@ public class Character2Tests : Scene
     [Fact]
     public void J20_TweezerTwoBugsNextTool()
     {
+        Left<TweezerBugCollisionScript>("count", 1);
         GameObject tray = TweezerTray(out var lk), nose = Obj("nose");
         var bugs = new GameObject[2];
         for (int i = 0; i < 2; i++)
@@ -170,6 +172,7 @@ public class Character2Tests : Scene
     [Fact]
     public void J22_SuckerChar2FourPiecesFinalScene()
     {
+        Left<SuckerCollisionChar2Script>("count", 3);
         Managers();
         Exit.stopAtLoading = false;
         GameObject popup = Obj("suckerPopup"), bg = Obj("transBg"), nose = Obj("nose");
@@ -203,6 +206,7 @@ public class Character2Tests : Scene
     [Fact]
     public void J23_TrimmerTwoHairsFallNextTool()
     {
+        Left<HairMachineCollisionScript>("count", 1);
         Constants.CHAR_NO = 1;
         MyUtils.SetBool(Constants.SFX_KEY_SOUND, true);
         GameObject bottom = Obj("bottomTray", null, "Untagged", 0, -300);
@@ -238,7 +242,7 @@ public class Character2Tests : Scene
     [Fact]
     public void J24_InjectionTwoSpotsShrinkNextTool()
     {
-        InjectionCollisionScript.count = 0;
+        InjectionCollisionScript.count = 1; // a spot done before the player left
         GameObject tray = Obj("trayInjection", null, "TrayInjectionTag", -8), face = Obj("face");
         GameObject moving = Box(Obj("movingInjection", tray, "TrayInjectionTag", 5, 39), 50, true), handle = Obj("handle", moving, y: -33);
         moving.SetActive(false);

@@ -61,6 +61,7 @@ public class Character4Tests : Scene
     [Fact]
     public void J27_GelOnFourRashesFadesGelsAndAsksForScreen2()
     {
+        Left<GelCollisionScript>("gelCount", 3);
         Constants.LEVEL_NO = 40;
         var lc = Managers();
         var r = Enumerable.Range(1, 4).Select(i => Spot("gelrash" + i, "GelCollideTag", i * 150 - 400, 400, 2)).ToArray();
@@ -84,6 +85,7 @@ public class Character4Tests : Scene
     [Fact]
     public void J28_LaserHeldOverFourSpotsFadesThemToTwentyPercent()
     {
+        Left<LaserCollisionScript>("laserCount", 3);
         Constants.LEVEL_NO = 41;
         var lc = Managers();
         var d = Enumerable.Range(1, 4).Select(i => Spot("laserDirt" + i, "LaserCollideTag", i * 150 - 400, 300, 1)).ToArray();
@@ -178,6 +180,7 @@ public class Character4Tests : Scene
     [Fact]
     public void J31_FinalSceneSmellsBothItemsThenSuccessAndUnlock()
     {
+        Left<SmellObjCollisionScript>("smellCount", 1);
         Constants.CHAR_NO = 3;
         GameObject tray = Obj("tray", null, "Untagged", 0, -600);
         GameObject i1 = Box(Obj("Item1", tray, "SmeelITem1Tag", -121, 23), 50, true), i2 = Box(Obj("Item2", tray, "SmeelITem2Tag", 137, 23), 50, true);

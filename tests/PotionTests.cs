@@ -73,6 +73,7 @@ public class PotionTests : Scene
 	[Fact]
 	public void J17_PotionOfTheBarItemsFillsTheDropper()
 	{
+		Left<ShelfItemBeakerCollisionScript>("itemCount", 2);
 		Potion();
 		dt.BeginDrag();
 		Host.Run(3.5f);
@@ -116,7 +117,7 @@ public class PotionTests : Scene
 	[Fact]
 	public void J18_DropperFourDropsOnEachDirtThenNextTool()
 	{
-		DropperPointerDown.pointerCount = 0;
+		DropperPointerDown.pointerCount = 3; // taps made before the player left
 		DropperOuterCollisionScript.isDrop1Done = DropperOuterCollisionScript.isDrop2Done = false;
 		Potion();
 		DropperPointerDown dp = mv.AddComponent<DropperPointerDown>();

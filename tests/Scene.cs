@@ -1,3 +1,4 @@
+using System.Reflection;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -65,6 +66,9 @@ public abstract class Scene
         Host.Run(0.02f);
         tool.SendMessage(end, null);
     }
+
+    // A screen the player left part-way and plays again: Unity keeps a script's static count across scene loads.
+    protected static void Left<T>(string count, int done) => typeof(T).GetField(count, BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, done);
 
     protected static Image Img(GameObject go) => go.GetComponent<Image>();
     protected static SoundController Sound => Object.FindObjectOfType<SoundController>();

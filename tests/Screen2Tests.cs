@@ -100,6 +100,8 @@ public class Screen2Tests : Scene
 	{
 		Clips();
 		Host.Run(0.9f);
+		b[3].SendMessage("ChangeImages", null);
+		Assert.True(Img(b[3]).enabled);
 		Assert.False(tray.GetComponent<TweenPosition>().enabled);
 		Host.Run(1.2f);
 		Assert.Equal(100, tray.transform.localPosition.y);
@@ -141,6 +143,7 @@ public class Screen2Tests : Scene
 	[Fact]
 	public void J12_ShowerHeldOverTwoDirts()
 	{
+		Left<ShowerCollisionScript>("showerCount", 1);
 		GameObject t = Tool("TrayShowerTag"), cap = Obj("cap");
 		Img(cap).color = new Color(1, 1, 1, 0);
 		ShowerCollisionScript d1 = Dirt<ShowerCollisionScript>("d", "ShowerColliderTag", -100), d2 = Dirt<ShowerCollisionScript>("d", "ShowerColliderTag", 100);
@@ -154,6 +157,7 @@ public class Screen2Tests : Scene
 		Assert.False(Sound.shower.isPlaying);
 		Move(t, -100, 0);
 		Host.Run(5);
+		Assert.Equal(1, lc.globalLockNo);
 		Move(t, 100, 0);
 		Host.Run(5);
 		Assert.True(Fin(0) && !Sound.shower.isPlaying && !ps.isPlaying);
@@ -165,6 +169,7 @@ public class Screen2Tests : Scene
 	[Fact]
 	public void J13_EarBudCleansThreeDirts()
 	{
+		Left<EarBudCollisionScript>("budDirtCount", 2);
 		GameObject t = Tool("TrayBudTag");
 		EarBudCollisionScript[] d = new EarBudCollisionScript[3];
 		for (int i = 0; i < 3; i++) (d[i] = Dirt<EarBudCollisionScript>("earBudDirt" + (i + 1), "BudCollideTag", i * 100 - 100)).returnPosition = Vector3.one * 9;
@@ -183,6 +188,7 @@ public class Screen2Tests : Scene
 	[Fact]
 	public void J14_TissueCleansTwoDirtsOnScreen2()
 	{
+		Left<TissueDirtCollisionScript>("tissueDirtCount", 1);
 		GameObject t = Tool("TrayTissueTag");
 		TissueDirtCollisionScript d1 = Dirt<TissueDirtCollisionScript>("tissueDirt1", "TissueScreen2CollideTag", -100);
 		TissueDirtCollisionScript d2 = Dirt<TissueDirtCollisionScript>("tissueDirt2", "TissueScreen2CollideTag", 100);

@@ -88,6 +88,8 @@ public class ToolTests : Scene
             tool.gameObject.SendMessage(tool is SmellTouchTools ? "EndDrag1" : "EndDrag", null);
             Host.Run(0.3f);
             Assert.Equal(home + new Vector3(0, tool is SmellTouchTools ? 23 : 0, 0), part.position);
+            tool.gameObject.SendMessage("ChangeImages", null);
+            Assert.Equal(!(tool is BonesTouchTools || tool is SmellTouchTools || tool is TouchTools3), Img(tool.gameObject).enabled);
         }
     }
 
