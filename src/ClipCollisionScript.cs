@@ -62,7 +62,7 @@ public class ClipCollisionScript : MonoBehaviour {
 				iTween.RotateTo(collider.gameObject, iTween.Hash("z", 354, "time", 0.25, "islocal", true, "easetype", iTween.EaseType.linear));
 				iTween.MoveTo(collider.gameObject, iTween.Hash("position", new Vector3(-177, 18, 0), "time", 0.25, "islocal", true, "easetype", iTween.EaseType.linear));
 			}else if (collider.name == "moving4ClipA") {				
-				iTween.RotateTo(collider.gameObject, iTween.Hash("z", (int)(360-24), "time", 0.25, "islocal", true, "easetype", iTween.EaseType.linear));
+				iTween.RotateTo(collider.gameObject, iTween.Hash("z", 360-24, "time", 0.25, "islocal", true, "easetype", iTween.EaseType.linear));
 				iTween.MoveTo(collider.gameObject, iTween.Hash("position", new Vector3(-142, 41, 0), "time", 0.25, "islocal", true, "easetype", iTween.EaseType.linear));
 			}
 		}
