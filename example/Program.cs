@@ -10,7 +10,7 @@ preSplash.AddComponent<SoundController>();
 Host.Run(5f);
 Console.WriteLine("Pre-splash asks for: " + Host.SceneAsked);
 UnityEngine.Object.Destroy(preSplash);
-Host.Run(0.02f);
+Host.Run(Time.deltaTime);
 
 // The selection screen, with level 1 unlocked.
 MyUtils.SetBool(Constants.LEVEL_1_UNLOCK, true);
@@ -35,7 +35,7 @@ for (int i = 0; i < 4; i++)
     selection.levels[i].AddComponent<Image>();
     selection.levels[i].transform.parent = button.transform;
 }
-Host.Run(0.02f);
+Host.Run(Time.deltaTime);
 selection.LevelClicked(1);
 Host.Run(5f);
 Console.WriteLine("CHAR_NO: " + Constants.CHAR_NO);

@@ -57,7 +57,7 @@ public class Character2Tests : Scene
             var s = p.AddComponent<TweezerCollisionScript>();
             s.imageChangePath = "pulled"; s.trayTweezer = tray;
         }
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var p in pieces)
         {
             Assert.Equal(1, lk.globalLockNo);
@@ -88,7 +88,7 @@ public class Character2Tests : Scene
             var s = b.AddComponent<TweezerBugCollisionScript>();
             s.trayTweezer = tray; s.tweezerPosAfterGrab = new Vector3(i * 300 - 150, 700, 0);
         }
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var b in bugs)
         {
             Assert.Equal(1, lk.globalLockNo);
@@ -188,7 +188,7 @@ public class Character2Tests : Scene
             var s = p.AddComponent<SuckerCollisionChar2Script>();
             s.position = p.transform.localPosition; s.scaleOut = s.scalePos = 0.3f; s.SuckerGO = popup; s.TransBg = bg;
         }
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var p in pieces)
         {
             Drop(sucker, p.transform.position.x, 0);
@@ -224,7 +224,7 @@ public class Character2Tests : Scene
             Tween<TweenRotation>(h);
             h.AddComponent<HairMachineCollisionScript>().bottomTrayGO = bottom;
         }
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var h in hairs)
         {
             Assert.Equal(1, lk.globalLockNo);
@@ -258,7 +258,7 @@ public class Character2Tests : Scene
         }
         var pd = Obj("syringeTap").AddComponent<InjectionPointerDown>();
         pd.TrayInjectionGO = tray; pd.movingInjectioGO = moving; pd.handle = handle; pd.dirt1 = spots[0]; pd.dirt2 = spots[1];
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var s in spots)
         {
             Assert.Equal(1, lk.globalLockNo);
@@ -290,13 +290,13 @@ public class Character2Tests : Scene
         Obj("hint", chest);
         var sc = chest.AddComponent<StethCollisionScript>();
         sc.EcgGO = ecg; sc.bottomTray = bottom;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Drop(steth, 0, 200);
         int beats = 0;
         float last = 0;
         for (int i = 0; i < 350; i++)
         {
-            Host.Run(0.02f);
+            Host.Run(Time.deltaTime);
             if (line.fillAmount < last) beats++;
             last = line.fillAmount;
             if (i == 99) Assert.Equal(500f, ecg.transform.localPosition.y);

@@ -43,7 +43,7 @@ public class Character4Tests : Scene
         a.enabled = false;
         var b = spot.AddComponent<BrushCollisionScript>();
         b.Character = ch; b.trayBrush = tray;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Drop(tray, 0, 0);
         Host.Run(0.6f);
         Assert.Equal(1.4f, ch.transform.localScale.x, 3);
@@ -68,7 +68,7 @@ public class Character4Tests : Scene
         var tray = Tray(lc, "trayGel", "TrayGelTag", 185, 6, r.Select(x => Kid(x, 1)).ToArray());
         foreach (var x in r) x.AddComponent<GelCollisionScript>().trayGel = tray;
         new GameObject("gels").AddComponent<GelImageDisable>().GelArray = r;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var x in r)
         {
             Assert.Null(Host.SceneAsked);
@@ -95,7 +95,7 @@ public class Character4Tests : Scene
             var l = x.AddComponent<LaserCollisionScript>();
             l.trayLaser = tray; l.returnPosition = V(100, -200);
         }
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         var tt = tray.GetComponent<TouchTools>();
         tt.BeginDrag();
         foreach (var x in d)
@@ -131,7 +131,7 @@ public class Character4Tests : Scene
         xb.XrayScreenGO = screen; xb.TransBg = bg; xb.trayXray = tray; xb.movingXray = Kid(tray, 0);
         var bones = Enumerable.Range(1, 8).Select(i => Box(Obj("bone" + i, null, "TrayXrayTag", i * 60 - 270, -300), 30, true)).ToArray();
         foreach (var g in bones) g.AddComponent<BonesTouchTools>().GameManager = lc.gameObject;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Drop(tray, 0, 300);
         Host.Run(1.6f);
         At(V(0, 0), screen);
@@ -160,7 +160,7 @@ public class Character4Tests : Scene
             var s = b.AddComponent<BugPointerDownScript>();
             s.CameraScreeObj = cam; s.TransBg = bg; s.bugs = splashes;
         }
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (var b in bugs)
         {
             Assert.Null(Host.SceneAsked);

@@ -9,9 +9,9 @@ public class EffectsTests : Scene
     static string Frames(Image img, float seconds)
     {
         List<string> seen = new List<string>();
-        for (int i = 0; i < seconds / 0.02f; i++)
+        for (int i = 0; i < seconds / Time.deltaTime; i++)
         {
-            Host.Run(0.02f);
+            Host.Run(Time.deltaTime);
             string s = img.enabled ? img.sprite.name : "off";
             if (seen.Count == 0 || seen[seen.Count - 1] != s) seen.Add(s);
         }
@@ -92,7 +92,7 @@ public class EffectsTests : Scene
         face.smileFaceLoacation1 = face.sadFaceLoacation1 = "Face/C";
         face.smileFaceLoacation2 = "/smile";
         face.sadFaceLoacation2 = "/sad";
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         face.SmileExpression(1f);
         Assert.Equal("off S1 S2 S3 S4 S5 S6 S5 S4 S3 S2 S1 off".Replace("S", "Face/C3/smile"), Frames(Img(go), 2.6f));
         face.SadExpression(0.5f);
@@ -136,7 +136,7 @@ public class EffectsTests : Scene
         Host.Pointer(400, 500);
         for (int i = 0; i < 100; i++)
         {
-            Host.Run(0.02f);
+            Host.Run(Time.deltaTime);
             Assert.InRange((go.transform.position - new Vector3(100, 100, 0)).magnitude, 0.5f, 20.001f);
         }
         Assert.Equal(112f, go.transform.position.x, 1);
@@ -155,7 +155,7 @@ public class EffectsTests : Scene
         for (int i = 0; i < 2; i++)
         {
             go.transform.position = new Vector3(7, 8, 0);
-            Host.Run(0.02f);
+            Host.Run(Time.deltaTime);
             Assert.Equal(-0.15f, go.transform.position.x, 4);
             Assert.Equal(-0.9f, go.transform.position.y, 4);
         }
@@ -166,7 +166,7 @@ public class EffectsTests : Scene
     {
         GameObject hand = Hidden("hand"), parent = Obj("tray", null, "Untagged", 50, 50);
         HintManager hint = hand.AddComponent<HintManager>();
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         hint.HintAnimation(parent, new Vector3(0, 0, 0), new Vector3(100, 0, 0));
         Host.Run(1.9f);
         Assert.False(Img(hand).enabled);
@@ -192,7 +192,7 @@ public class EffectsTests : Scene
         TweenPosition tween = Tween<TweenPosition>(tray);
         tween.from = new Vector3(0, -200, 0);
         TrayAnimation trays = new GameObject("trays").AddComponent<TrayAnimation>();
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         trays.TrayInAnimation(tray);
         Assert.True(Sound.popIn.isPlaying);
         Host.Run(1.1f);

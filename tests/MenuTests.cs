@@ -76,7 +76,7 @@ public class MenuTests : Scene
         set.rateBtn = Obj("rate");
         set.musicOnLocation = "on";
         set.musicOffLocation = "off";
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         set.settingBtnClick();
         Host.Run(0.1f);
         Assert.False(b.interactable);
@@ -113,7 +113,7 @@ public class MenuTests : Scene
     {
         MyUtils.SetBool(Constants.KEY_SOUND, true);
         new GameObject("Sound").AddComponent<SoundController>();
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Assert.True(Sound.bgMusic.isPlaying);
         Sound.TapSound();
         Assert.False(Sound.tap.isPlaying);
@@ -127,7 +127,7 @@ public class MenuTests : Scene
     {
         MyUtils.SetBool(Constants.SFX_KEY_SOUND, true);
         new GameObject("Sound").AddComponent<SoundController>();
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Sound.PlayBgMusic();
         Assert.False(Sound.bgMusic.isPlaying);
     }
@@ -184,7 +184,7 @@ public class MenuTests : Scene
         Assert.Equal("SelectionScreen", Host.SceneAsked);
         GameObject dress2 = Obj("dress2"), cap2 = Obj("cap2");
         DressUp(dressPanel, dress2, cap2);
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Assert.Equal("Dress/3", Img(dress2).sprite.name);
         Assert.Equal("Cap/2", Img(cap2).sprite.name);
     }
@@ -198,7 +198,7 @@ public class MenuTests : Scene
         try
         {
             new GameObject("Pass").AddComponent<PassByRefAndValueScript>();
-            Host.Run(0.02f);
+            Host.Run(Time.deltaTime);
         }
         finally { Console.SetOut(old); }
         Assert.Equal(new[] { "Arr[0] :1", "Array[0] :888", "Array[0] :5", "Array[0] :888", "Array[0] :5", "Arr[0] :888" },
@@ -209,7 +209,7 @@ public class MenuTests : Scene
     public void J34_ScreenStartLogsAndSceneChangeEndsSession()
     {
         Selection(null);
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Assert.Equal(new[] { "SelectionScreen" }, FlurryAnalytics.events);
         GameObject bug = Obj("bug");
         Obj("splash", bug);

@@ -62,12 +62,12 @@ public class PotionTests : Scene
 		DropperCollisionScript dc = cup.AddComponent<DropperCollisionScript>();
 		dc.particleMixtureGO = pm.gameObject; dc.jarMixtureGO = mix; dc.jarMixtureTiltGO = tilt; dc.tableGO = table;
 		dc.dropperPopupGO = popup; dc.TransBg = bg; dc.dropperTrayGO = tray;
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 	}
 
 	static void Until(Func<bool> done)
 	{
-		for (int i = 0; i < 1000 && !done(); i++) Host.Run(0.02f);
+		for (int i = 0; i < 1000 && !done(); i++) Host.Run(Time.deltaTime);
 	}
 
 	[Fact]
@@ -86,7 +86,7 @@ public class PotionTests : Scene
 			Transform item = items[n[i]].transform;
 			Assert.True(bars[i].name == "barItem-" + n[i] && Img(bars[i]).sprite.name == "bar/" + n[i]);
 			item.position = bc.transform.position;
-			Host.Run(0.02f);
+			Host.Run(Time.deltaTime);
 			Assert.True(item.parent == bc.transform && Img(jars[n[i]]).crossFadeAlpha == 1 && Img(bars[i]).crossFadeAlpha == 0.5f);
 			Host.Run(3.4f);
 			Assert.True(item.parent == shelf.transform);

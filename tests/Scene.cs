@@ -63,7 +63,7 @@ public abstract class Scene
         tool.SendMessage("BeginDrag", null);
         Host.Pointer(x, y);
         tool.SendMessage("Drag", null);
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         tool.SendMessage(end, null);
     }
 

@@ -60,7 +60,7 @@ public class Screen2Tests : Scene
 	{
 		Host.Pointer(x, y);
 		tool.SendMessage("Drag", null);
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 	}
 
 	static void Rub(GameObject tool, Component dirt, int n)
@@ -136,7 +136,7 @@ public class Screen2Tests : Scene
 			icons[1].SetActive(true);
 			ClipTouchTools ct = a[3].AddComponent<ClipTouchTools>(); // the screen's next start
 			ct.hint1GO = ct.hint2GO = hint;
-			Host.Run(0.02f);
+			Host.Run(Time.deltaTime);
 		}
 	}
 
@@ -148,7 +148,7 @@ public class Screen2Tests : Scene
 		Img(cap).color = new Color(1, 1, 1, 0);
 		ShowerCollisionScript d1 = Dirt<ShowerCollisionScript>("d", "ShowerColliderTag", -100), d2 = Dirt<ShowerCollisionScript>("d", "ShowerColliderTag", 100);
 		foreach (ShowerCollisionScript d in new[] { d1, d2 }) { d.trayShower = t; d.dropperCap = cap; d.returnPosition = t.transform.position; }
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 		t.SendMessage("BeginDrag", null);
 		Move(t, -100, 0);
 		Host.Run(0.5f);
@@ -173,7 +173,7 @@ public class Screen2Tests : Scene
 		GameObject t = Tool("TrayBudTag");
 		EarBudCollisionScript[] d = new EarBudCollisionScript[3];
 		for (int i = 0; i < 3; i++) (d[i] = Dirt<EarBudCollisionScript>("earBudDirt" + (i + 1), "BudCollideTag", i * 100 - 100)).returnPosition = Vector3.one * 9;
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 		Rub(t, d[0], 1);
 		Assert.Equal(0.93f, A(d[0]), 3);
 		Rub(t, d[0], 13);
@@ -192,7 +192,7 @@ public class Screen2Tests : Scene
 		GameObject t = Tool("TrayTissueTag");
 		TissueDirtCollisionScript d1 = Dirt<TissueDirtCollisionScript>("tissueDirt1", "TissueScreen2CollideTag", -100);
 		TissueDirtCollisionScript d2 = Dirt<TissueDirtCollisionScript>("tissueDirt2", "TissueScreen2CollideTag", 100);
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 		Rub(t, d1, 1);
 		Assert.Equal(0.95f, A(d1), 3);
 		Assert.True(Sound.tissue.isPlaying);
@@ -212,7 +212,7 @@ public class Screen2Tests : Scene
 		BubbleCollisionScript bubble = Dirt<BubbleCollisionScript>("bubble", "PinCollideTag");
 		bubble.bubbleSmashGO = smash; bubble.trayPin = t; bubble.bubbleDirt1GO = d1; bubble.bubbleDirt2GO = d2;
 		TweenScale s1 = Tween<TweenScale>(d1), s2 = Tween<TweenScale>(d2);
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 		Drop(t, 0);
 		Assert.True(Sound.bubbleBurst.isPlaying && mv.GetComponent<Animator>().enabled);
 		Host.Run(0.5f);
@@ -232,7 +232,7 @@ public class Screen2Tests : Scene
 		TweenScale tw = Tween<TweenScale>(splash);
 		SaltCollisionScript s = Dirt<SaltCollisionScript>("salt", "SaltCollideTag");
 		s.traySalt = t; s.nose = n; s.sneezeSplash = splash; s.returnPos = t.transform.position;
-		Host.Run(0.02f);
+		Host.Run(Time.deltaTime);
 		Drop(t, 0);
 		Assert.True(mv.GetComponent<Animator>().enabled);
 		Host.Run(2.6f);

@@ -26,8 +26,8 @@ public class ToolTests : Scene
     // One touch: the dragged part in over the target, then out.
     static void Rub(MonoBehaviour tool, GameObject at)
     {
-        Host.Pointer(at.transform.position.x, 0); tool.gameObject.SendMessage("Drag", null); Host.Run(0.02f);
-        Host.Pointer(-500, 0); tool.gameObject.SendMessage("Drag", null); Host.Run(0.02f);
+        Host.Pointer(at.transform.position.x, 0); tool.gameObject.SendMessage("Drag", null); Host.Run(Time.deltaTime);
+        Host.Pointer(-500, 0); tool.gameObject.SendMessage("Drag", null); Host.Run(Time.deltaTime);
     }
 
     static void Begin(int lockNo = 1)
@@ -77,7 +77,7 @@ public class ToolTests : Scene
         MonoBehaviour[] tools = { Tool<TouchTools2>("t2", "T", 40), Tool<TouchTools3>("t3", "T", 40), Tool<TouchTools4>("t4", "T", 40),
             Tool<TouchTools5>("t5", "T", 40), Tool<BonesTouchTools>("bone", "T", 40), injection, Tool<SmellTouchTools>("smell", "T", SmellTouchTools.returnPosX1) };
         ((TouchTools2)tools[0]).returnPosition = Vector3.zero;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         foreach (MonoBehaviour tool in tools)
         {
             Transform part = tool is TouchTools2 ? tool.transform.GetChild(0) : tool.transform;
@@ -102,7 +102,7 @@ public class ToolTests : Scene
         lc.tools = new[] { towel.gameObject, tissue.gameObject };
         GameObject sweat = Target("TowelCollideTag");
         sweat.AddComponent<TowelCollisionScript>().returnPosition = Vector3.zero;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         towel.BeginDrag();
         Rub(towel, sweat);
         Assert.Equal(0.95f, Img(sweat).color.a, 4);
@@ -128,7 +128,7 @@ public class ToolTests : Scene
         lc.tools = new[] { tissue.gameObject, Obj("next") };
         GameObject dirt = Target("TissueCollideTag");
         dirt.AddComponent<DirtCollisionScript>().returnPosition = Vector3.zero;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         tissue.BeginDrag();
         Rub(tissue, dirt);
         Assert.Equal(0.92f, Img(dirt).color.a, 4);
@@ -150,7 +150,7 @@ public class ToolTests : Scene
         EllipsoidParticleEmitter emitter = Obj("emitter", dryer.transform.GetChild(0).gameObject).AddComponent<EllipsoidParticleEmitter>();
         GameObject hair = Target("DryerCollideTag");
         hair.AddComponent<DryerCollisionScript>().returnPosition = Vector3.zero;
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         dryer.BeginDrag();
         Assert.True(emitter.emit);
         Host.Pointer(300, 0); dryer.Drag();
@@ -177,14 +177,14 @@ public class ToolTests : Scene
         untagged.gameObject.tag = "Untagged";
         GameObject sweat = Target("TowelCollideTag");
         sweat.AddComponent<TowelCollisionScript>();
-        Host.Run(0.02f);
+        Host.Run(Time.deltaTime);
         Host.Pointer(300, 0);
         untagged.BeginDrag(); untagged.Drag(); untagged.EndDrag();
         Assert.Equal(new Vector3(-200, 0, 0), untagged.transform.position);
         Assert.True(Img(untagged.gameObject).enabled);
-        towel.BeginDrag(); towel.Drag(); Host.Run(0.02f); towel.EndDrag();
+        towel.BeginDrag(); towel.Drag(); Host.Run(Time.deltaTime); towel.EndDrag();
         Host.Run(0.1f);
-        towel.BeginDrag(); towel.Drag(); Host.Run(0.02f);
+        towel.BeginDrag(); towel.Drag(); Host.Run(Time.deltaTime);
         Assert.Equal(0.95f, Img(sweat).color.a, 4);
     }
 }
